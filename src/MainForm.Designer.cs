@@ -46,6 +46,7 @@ namespace SysIconApp
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveModificationsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.reloadIconsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.optionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -55,6 +56,10 @@ namespace SysIconApp
             this.debugToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.getIconToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.reloadIconSettingsListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.homePageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.visitSysIconSourceforgeProjectPageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.msgStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.processStatusProgressBar = new System.Windows.Forms.ToolStripProgressBar();
@@ -284,13 +289,15 @@ namespace SysIconApp
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.optionsToolStripMenuItem,
-            this.debugToolStripMenuItem});
+            this.debugToolStripMenuItem,
+            this.helpToolStripMenuItem});
             this.menuStrip1.Name = "menuStrip1";
             // 
             // fileToolStripMenuItem
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.saveModificationsToolStripMenuItem,
+            this.reloadIconsToolStripMenuItem,
             this.toolStripMenuItem2,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
@@ -301,6 +308,12 @@ namespace SysIconApp
             this.saveModificationsToolStripMenuItem.Name = "saveModificationsToolStripMenuItem";
             resources.ApplyResources(this.saveModificationsToolStripMenuItem, "saveModificationsToolStripMenuItem");
             this.saveModificationsToolStripMenuItem.Click += new System.EventHandler(this.saveModificationsToolStripMenuItem_Click);
+            // 
+            // reloadIconsToolStripMenuItem
+            // 
+            this.reloadIconsToolStripMenuItem.Name = "reloadIconsToolStripMenuItem";
+            resources.ApplyResources(this.reloadIconsToolStripMenuItem, "reloadIconsToolStripMenuItem");
+            this.reloadIconsToolStripMenuItem.Click += new System.EventHandler(this.reloadIconsToolStripMenuItem_Click);
             // 
             // toolStripMenuItem2
             // 
@@ -329,7 +342,6 @@ namespace SysIconApp
             this.saveModificationsInstantlyToolStripMenuItem.AutoToolTip = true;
             this.saveModificationsInstantlyToolStripMenuItem.Checked = global::SysIconApp.Properties.Settings.Default.InstantSave;
             this.saveModificationsInstantlyToolStripMenuItem.CheckOnClick = true;
-            this.saveModificationsInstantlyToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.saveModificationsInstantlyToolStripMenuItem.Name = "saveModificationsInstantlyToolStripMenuItem";
             resources.ApplyResources(this.saveModificationsInstantlyToolStripMenuItem, "saveModificationsInstantlyToolStripMenuItem");
             this.saveModificationsInstantlyToolStripMenuItem.CheckedChanged += new System.EventHandler(this.saveModificationsInstantlyToolStripMenuItem_CheckedChanged);
@@ -338,7 +350,6 @@ namespace SysIconApp
             // 
             this.hideUnchangableIconsToolStripMenuItem.Checked = global::SysIconApp.Properties.Settings.Default.HideUnchangableIcons;
             this.hideUnchangableIconsToolStripMenuItem.CheckOnClick = true;
-            this.hideUnchangableIconsToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.hideUnchangableIconsToolStripMenuItem.Name = "hideUnchangableIconsToolStripMenuItem";
             resources.ApplyResources(this.hideUnchangableIconsToolStripMenuItem, "hideUnchangableIconsToolStripMenuItem");
             this.hideUnchangableIconsToolStripMenuItem.CheckedChanged += new System.EventHandler(this.hideUnchangableIconsToolStripMenuItem_CheckedChanged);
@@ -347,7 +358,6 @@ namespace SysIconApp
             // 
             this.simpleModeToolStripMenuItem.Checked = global::SysIconApp.Properties.Settings.Default.SimpleMode;
             this.simpleModeToolStripMenuItem.CheckOnClick = true;
-            this.simpleModeToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.simpleModeToolStripMenuItem.Name = "simpleModeToolStripMenuItem";
             resources.ApplyResources(this.simpleModeToolStripMenuItem, "simpleModeToolStripMenuItem");
             this.simpleModeToolStripMenuItem.CheckedChanged += new System.EventHandler(this.simpleModeToolStripMenuItem_CheckedChanged);
@@ -371,6 +381,33 @@ namespace SysIconApp
             this.reloadIconSettingsListToolStripMenuItem.Name = "reloadIconSettingsListToolStripMenuItem";
             resources.ApplyResources(this.reloadIconSettingsListToolStripMenuItem, "reloadIconSettingsListToolStripMenuItem");
             this.reloadIconSettingsListToolStripMenuItem.Click += new System.EventHandler(this.reloadIconSettingsListToolStripMenuItem_Click);
+            // 
+            // helpToolStripMenuItem
+            // 
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.aboutToolStripMenuItem,
+            this.homePageToolStripMenuItem,
+            this.visitSysIconSourceforgeProjectPageToolStripMenuItem});
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            resources.ApplyResources(this.helpToolStripMenuItem, "helpToolStripMenuItem");
+            // 
+            // aboutToolStripMenuItem
+            // 
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            resources.ApplyResources(this.aboutToolStripMenuItem, "aboutToolStripMenuItem");
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
+            // 
+            // homePageToolStripMenuItem
+            // 
+            this.homePageToolStripMenuItem.Name = "homePageToolStripMenuItem";
+            resources.ApplyResources(this.homePageToolStripMenuItem, "homePageToolStripMenuItem");
+            this.homePageToolStripMenuItem.Click += new System.EventHandler(this.homePageToolStripMenuItem_Click);
+            // 
+            // visitSysIconSourceforgeProjectPageToolStripMenuItem
+            // 
+            this.visitSysIconSourceforgeProjectPageToolStripMenuItem.Name = "visitSysIconSourceforgeProjectPageToolStripMenuItem";
+            resources.ApplyResources(this.visitSysIconSourceforgeProjectPageToolStripMenuItem, "visitSysIconSourceforgeProjectPageToolStripMenuItem");
+            this.visitSysIconSourceforgeProjectPageToolStripMenuItem.Click += new System.EventHandler(this.visitSysIconSourceforgeProjectPageToolStripMenuItem_Click);
             // 
             // statusStrip1
             // 
@@ -475,5 +512,10 @@ namespace SysIconApp
         private System.Windows.Forms.ColumnHeader columnHeaderTopIconImage;
         private System.Windows.Forms.ColumnHeader columnHeaderIconCaption;
         private Sunisoft.IrisSkin.SkinEngine skinEngine1;
+        private System.Windows.Forms.ToolStripMenuItem reloadIconsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem homePageToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem visitSysIconSourceforgeProjectPageToolStripMenuItem;
     }
 }

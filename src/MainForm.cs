@@ -151,7 +151,7 @@ namespace SysIconApp
             {
                 case "HideUnchangableIcons":
                     this.RebuildTopPrioSysIconList();
-                    if (topPrioSysIconsListView.SelectedItems.Count == 1)
+                    if (topPrioSysIconsListView.SelectedItems.Count == 1 && !AppSettings.SimpleMode)
                         this.RebuildRowSysIconsList();
                     else
                         currentSysIconRowGroupBox.Hide();
@@ -689,6 +689,7 @@ namespace SysIconApp
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            MessageBox.Show(Application.ProductName + " " + Application.ProductVersion, Application.ProductName);
         }
 
         private void topPrioSysIconsListView_Resize(object sender, EventArgs e)
@@ -731,6 +732,10 @@ namespace SysIconApp
                     if (discardChanges)
                         this.SysIcons[i].LoadFromLocation();
                 }
+                else
+                {
+                    this.SysIcons[i].LoadFromLocation();
+                }
 
                 SysIcon subSysIcon = this.SysIcons[i].SubIcon;
                 while (subSysIcon != null)
@@ -758,7 +763,8 @@ namespace SysIconApp
             }
 
             this.RebuildTopPrioSysIconList();
-            this.RebuildRowSysIconsList();
+            if (!AppSettings.SimpleMode)
+                this.RebuildRowSysIconsList();
             this.ResetProcessStatusProgressBar(1000);
         }
 
@@ -829,7 +835,8 @@ namespace SysIconApp
             IconsXmlLoader.Load(this.SysIcons, finishedOneIconHandler, retrievedIconsCountHandler);
 
             this.RebuildTopPrioSysIconList();
-            this.RebuildRowSysIconsList();
+            if (!AppSettings.SimpleMode)
+                this.RebuildRowSysIconsList();
             this.ResetProcessStatusProgressBar(1000);
         }
 
@@ -890,12 +897,28 @@ namespace SysIconApp
 
         private void homePageToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://homepage.example");
+            OpenInBrowser("http://homepage.example");
         }
 
         private void visitSysIconSourceforgeProjectPageToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://projectpage.example");
+            OpenInBrowser("http://projectpage.example");
+        }
+
+        /// <summary>
+        /// Opens the page in the system's browser. Mono 6 finds xdg-open for an address but throws
+        /// instead of running it, so the address then goes to xdg-open directly.
+        /// </summary>
+        private static void OpenInBrowser(string url)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(url);
+            }
+            catch (Win32Exception)
+            {
+                System.Diagnostics.Process.Start("xdg-open", url);
+            }
         }
     }
 }

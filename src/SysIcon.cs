@@ -42,12 +42,32 @@ namespace SysIconApp
             settingLocation = new SysIconSettingLocation();
             settingLocation.Changed += new SysIconSettingLocation.ChangedEventHandler(SettingLocation_Changed);
 
-            li = new ListViewItem();
+            li = new SysIconListViewItem();
 
+        }
+
+        /// <summary>
+        /// Mono's ListViewItem.Clone leaves the copy's subitems owned by the original item and
+        /// drops the image key, so the copy would be drawn at the original's place and without its
+        /// image; this item's copy is a list item of its own.
+        /// </summary>
+        private class SysIconListViewItem : ListViewItem
+        {
+            public override object Clone()
+            {
+                ListViewItem clone = new ListViewItem(this.Text, this.ImageKey);
+                for (int i = 1; i < this.SubItems.Count; i++)
+                    clone.SubItems.Add(this.SubItems[i].Text);
+                clone.ForeColor = this.ForeColor;
+                clone.BackColor = this.BackColor;
+                clone.Tag = this.Tag;
+                return clone;
+            }
         }
 
         void SettingLocation_Changed(SysIconSettingLocation sender, EventArgs e)
         {
+            InvalidateListViewItem();
         }
 
 
