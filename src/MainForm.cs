@@ -374,6 +374,23 @@ namespace SysIconApp
             this.editedNewUseDefault = this.editedSysIcon.UseDefault;
 
             this.editSysIconPanel.Show();
+            RaiseAboveListItems(this.editSysIconPanel);
+        }
+
+        /// <summary>
+        /// Puts a control that sits on a list view above the list's items. Mono keeps a list view's
+        /// own item area above every control added to it, so there the control's window is raised
+        /// through Mono's windowing layer; elsewhere nothing needs doing.
+        /// </summary>
+        private static void RaiseAboveListItems(Control control)
+        {
+            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            if (xplatUI != null)
+            {
+                xplatUI.GetMethod("SetZOrder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    .Invoke(null, new object[] { control.Handle, IntPtr.Zero, true, false });
+                control.Invalidate(true);
+            }
         }
 
         private void applyModificationBtn_Click(object sender, EventArgs e)
@@ -806,6 +823,7 @@ namespace SysIconApp
                     editSysIconBtn.Height = itemToEdit.Bounds.Height;
                     editSysIconBtn.Enabled = this.SelectedSysIcon.Editable;
                 }
+                RaiseAboveListItems(editSysIconBtn);
             }
         }
 

@@ -41,6 +41,11 @@ namespace SysIconApp.Tests
 			using (MainFormDriver app = new MainFormDriver())
 			{
 				Assert.Equal(new[] { "My Computer", "My Documents", "My Network Places" }, app.Captions);
+				foreach (ListViewItem row in app.TopList.Items)
+				{
+					Assert.Equal(row.SubItems[1].Text, row.ImageKey);
+					Assert.Equal(row.Bounds.Top, row.SubItems[1].Bounds.Top);
+				}
 				Assert.Equal(Blank, app.RowImageColor("My Computer").ToArgb());
 				Assert.Equal(Red, app.RowImageColor("My Documents").ToArgb());
 			}
