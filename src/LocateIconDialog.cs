@@ -84,15 +84,19 @@ namespace SysIconApp
 			SelectIcon();
 		}
 
+		/// <summary>
+		/// Selects the icon at IconIndex alone. Each item's own flag is set, as before the list has
+		/// a window Mono neither clears its selection nor counts it.
+		/// </summary>
 		private void SelectIcon()
 		{
-			iconsListView.SelectedItems.Clear();
+			foreach (ListViewItem item in iconsListView.Items)
+				item.Selected = item.Index == iconIndex;
 			if (iconIndex >= 0 && iconIndex < iconsListView.Items.Count)
 			{
-				iconsListView.Items[iconIndex].Selected = true;
 				iconsListView.Items[iconIndex].EnsureVisible();
 			}
-			okBtn.Enabled = iconsListView.SelectedItems.Count == 1;
+			okBtn.Enabled = iconIndex >= 0 && iconIndex < iconsListView.Items.Count;
 		}
 
 		private void iconFileTextBox_TextChanged(object sender, EventArgs e)

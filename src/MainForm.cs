@@ -116,9 +116,9 @@ namespace SysIconApp
                 }
 
                 // The index refers to the list before the rebuild, so after hiding items it can
-                // point to a different row or past the end; the outer catch then swallows the
-                // out-of-range error.
-                if (itemIndex > -1)
+                // point to a different row; an index past the end of the rebuilt list is not
+                // reselected.
+                if (itemIndex > -1 && itemIndex < this.topPrioSysIconsListView.Items.Count)
                 {
                     this.topPrioSysIconsListView.Items[itemIndex].Selected = true;
                 }
@@ -548,13 +548,20 @@ namespace SysIconApp
 
         /// <summary>
         /// Runs on a worker thread: waits the given milliseconds, then resets the progress bar and
-        /// status text on the UI thread. The argument must be a boxed int.
+        /// status text on the UI thread. The argument must be a boxed int. A window closed during
+        /// the delay has nothing left to reset.
         /// </summary>
         protected void ResetProcessStatusProgressBarDelayed(object delay)
         {
             System.Threading.Thread.Sleep((int)delay);
             MainForm.ResetProcessStatusProgressBarCallBack d = new ResetProcessStatusProgressBarCallBack(this.ResetProcessStatusProgressBar);
-            this.Invoke(d);
+            try
+            {
+                this.Invoke(d);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         protected void ResetProcessStatusProgressBar()
@@ -677,6 +684,9 @@ namespace SysIconApp
         protected void ResetProcessStatusProgressBar(int delay)
         {
             Thread tResetProcessStatusProgressBar = new Thread(new ParameterizedThreadStart(this.ResetProcessStatusProgressBarDelayed));
+            // A background thread, so closing the window ends the program without waiting for the
+            // delay.
+            tResetProcessStatusProgressBar.IsBackground = true;
             tResetProcessStatusProgressBar.Start(delay);
         }
 

@@ -675,7 +675,10 @@ namespace SysIconApp
                 {
                     originalIconFile = Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\" + reEx;
                 }
-                else if (File.Exists(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + reEx))
+                // Mono has no System folder and gives "" for it, whose parent can't be asked for;
+                // there the lookup goes on to the fallback below.
+                else if (Environment.GetFolderPath(Environment.SpecialFolder.System) != ""
+                         && File.Exists(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + reEx))
                 {
                     originalIconFile = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + reEx;
                 }

@@ -43,7 +43,9 @@ namespace SysIconApp.Tests
 			SetOption("simpleModeToolStripMenuItem", simpleMode);
 			SetOption("saveModificationsInstantlyToolStripMenuItem", instantSave);
 			SetOption("hideUnchangableIconsToolStripMenuItem", hideUnchangeable);
-			Pump(1100);
+			// Lets the status bar's delayed resets after these changes (2 s at most) pass, so they
+			// don't clear a test's own status messages.
+			Pump(2100);
 		}
 
 		public T Get<T>(string field)
@@ -189,8 +191,6 @@ namespace SysIconApp.Tests
 
 		public void Dispose()
 		{
-			// Lets the status bar's delayed resets reach the window before it goes.
-			Pump(2200);
 			if (!Form.IsDisposed)
 			{
 				SetOption("simpleModeToolStripMenuItem", true);

@@ -27,7 +27,7 @@ namespace SysIconApp.Tests
 			{
 				Assert.EndsWith("windows.icl", dialog.IconFile);
 				dialog.IconFile = RedIcon;
-				dialog.IconIndex = 0;
+				dialog.Controls.OfType<ListView>().Single().Items[0].Selected = true;
 				dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
 			});
 			app.PressButton("relocateIconBtn");
@@ -186,6 +186,12 @@ namespace SysIconApp.Tests
 				app.SelectRow("My Computer");
 				app.SetOption("hideUnchangableIconsToolStripMenuItem", false);
 				Assert.Equal(6, app.Captions.Length);
+
+				// The selected row is hidden: the rebuilt list is laid out and drawn again.
+				app.SelectRow("Hard drive");
+				app.SetOption("hideUnchangableIconsToolStripMenuItem", true);
+				Assert.Equal(3, app.Captions.Length);
+				Assert.All(app.TopList.Items.Cast<ListViewItem>(), row => Assert.NotEqual(0, row.Bounds.Height));
 			}
 		}
 
@@ -194,16 +200,31 @@ namespace SysIconApp.Tests
 		{
 			using (MainFormDriver app = new MainFormDriver())
 			{
+				// Exit while the status bar waits to reset after the option change; the reset that
+				// comes once the delay is over finds the window gone.
 				app.SetOption("simpleModeToolStripMenuItem", false);
-				Pump(2100);
 				app.Click("exitToolStripMenuItem");
 				Assert.True(app.Form.IsDisposed);
+				typeof(MainForm).GetMethod("ResetProcessStatusProgressBarDelayed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Form, new object[] { 0 });
 			}
 			using (MainFormDriver app = new MainFormDriver(simpleMode: false))
 			{
 				Assert.False(app.MenuItem("simpleModeToolStripMenuItem").Checked);
 				app.SelectRow("My Computer");
 				Assert.True(app.Get<GroupBox>("currentSysIconRowGroupBox").Visible);
+			}
+		}
+
+		[Fact]
+		public void ARegistryValueNamingAMissingFileShowsTheDefaultIconAndTheTextRead()
+		{
+			SetUserValue(ExplorerKey(MyDocuments), "/tmp/x/gone.dll,3");
+			using (MainFormDriver app = new MainFormDriver(simpleMode: false))
+			{
+				Assert.Equal(Blank, app.RowImageColor("My Documents").ToArgb());
+				app.SelectRow("My Documents");
+				Assert.Equal("/tmp/x/gone.dll,3", app.RowList.Items[0].SubItems[1].Text);
+				Assert.Equal("0", app.RowList.Items[0].SubItems[2].Text);
 			}
 		}
 
