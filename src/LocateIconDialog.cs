@@ -92,11 +92,9 @@ namespace SysIconApp
 		{
 			foreach (ListViewItem item in iconsListView.Items)
 				item.Selected = item.Index == iconIndex;
-			if (iconIndex >= 0 && iconIndex < iconsListView.Items.Count)
-			{
-				iconsListView.Items[iconIndex].EnsureVisible();
-			}
 			okBtn.Enabled = iconIndex >= 0 && iconIndex < iconsListView.Items.Count;
+			if (okBtn.Enabled)
+				iconsListView.Items[iconIndex].EnsureVisible();
 		}
 
 		private void iconFileTextBox_TextChanged(object sender, EventArgs e)
