@@ -195,7 +195,7 @@ namespace SysIconApp
                 //set editing button on either TopPrioSysIcons or rowSysIcons
                 if (AppSettings.SimpleMode)
                 {
-                    editSysIconBtn.Parent = topPrioSysIconsListView;
+                    editSysIconBtn.Parent = ItemArea(topPrioSysIconsListView);
                     // The item colour set in RebuildTopPrioSysIconList marks editable rows, so it
                     // doubles as the enable flag for the edit button.
                     if (topPrioSysIconsListView.SelectedItems[0].ForeColor == SystemColors.WindowText)
@@ -321,7 +321,7 @@ namespace SysIconApp
                 this.editedSysIconsListViewItem = this.topPrioSysIconsListView.SelectedItems[0];
                 this.editedSysIconsListViewItem.BackColor = Color.LightBlue;
 
-                this.editSysIconPanel.Parent = this.topPrioSysIconsListView;
+                this.editSysIconPanel.Parent = ItemArea(this.topPrioSysIconsListView);
                 this.editSysIconPanel.Top = this.editedSysIconsListViewItem.Bounds.Top;
                 // Keeps the panel inside the list when the selected item sits near the bottom
                 // edge.
@@ -391,6 +391,19 @@ namespace SysIconApp
                     .Invoke(null, new object[] { control.Handle, IntPtr.Zero, true, false });
                 control.Invalidate(true);
             }
+        }
+
+        /// <summary>
+        /// The control that the edit button and panel of the left list go on. Mono draws a list
+        /// view's items on an inner control that it stacks above the controls added to the list,
+        /// where a raise does not always hold; the inner control's own children always lie above
+        /// the items. Elsewhere it is the list itself. The row view's panel also covers the column
+        /// header, so it stays on its list and is raised.
+        /// </summary>
+        private static Control ItemArea(ListView listView)
+        {
+            System.Reflection.FieldInfo itemControl = typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return itemControl != null ? (Control)itemControl.GetValue(listView) : listView;
         }
 
         private void applyModificationBtn_Click(object sender, EventArgs e)

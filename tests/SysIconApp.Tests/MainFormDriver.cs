@@ -179,6 +179,34 @@ namespace SysIconApp.Tests
 				rk.SetValue("", value);
 		}
 
+		[System.Runtime.InteropServices.DllImport("libX11")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+		[System.Runtime.InteropServices.DllImport("libX11")]
+		private static extern IntPtr XDefaultRootWindow(IntPtr display);
+		[System.Runtime.InteropServices.DllImport("libX11")]
+		private static extern bool XTranslateCoordinates(IntPtr display, IntPtr source, IntPtr target, int x, int y, out int targetX, out int targetY, out IntPtr child);
+		[System.Runtime.InteropServices.DllImport("libX11")]
+		private static extern int XCloseDisplay(IntPtr display);
+
+		/// <summary>
+		/// Whether a click in the middle of the control reaches it: the innermost window that the
+		/// X server shows at that point belongs to the control.
+		/// </summary>
+		public static bool ReceivesClicks(Control control)
+		{
+			Point point = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			IntPtr window = XDefaultRootWindow(display), child;
+			int x = point.X, y = point.Y;
+			while (XTranslateCoordinates(display, window, window, x, y, out x, out y, out child) && child != IntPtr.Zero)
+			{
+				XTranslateCoordinates(display, window, child, x, y, out x, out y, out child);
+				window = child;
+			}
+			XCloseDisplay(display);
+			return Control.FromChildHandle(window) == control;
+		}
+
 		public static void Pump(int milliseconds)
 		{
 			Stopwatch watch = Stopwatch.StartNew();

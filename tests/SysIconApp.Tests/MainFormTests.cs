@@ -19,10 +19,15 @@ namespace SysIconApp.Tests
 			ClearUserSettings();
 		}
 
-		/// <summary>Edit, Relocate to the red icon in the icon dialog, then Apply.</summary>
+		/// <summary>
+		/// Edit, Relocate to the red icon in the icon dialog, then Apply; the buttons take the
+		/// clicks over the list's items.
+		/// </summary>
 		private static void RelocateToRedIcon(MainFormDriver app, string editButton = "editSysIconBtn")
 		{
+			Assert.True(ReceivesClicks(app.Get<Button>(editButton)));
 			app.PressButton(editButton);
+			Assert.True(ReceivesClicks(app.Get<Button>("relocateIconBtn")));
 			WhenOpened<LocateIconDialog>(delegate(LocateIconDialog dialog)
 			{
 				Assert.EndsWith("windows.icl", dialog.IconFile);
