@@ -60,6 +60,8 @@ namespace SysIconApp
 			// A negative value also passes this check.
 			if (decimal.ToInt32(this.numericUpDown1.Value) < iconCount)
 			{
+				// Cleared first: an index that yields no icon leaves the arrays as they were.
+				icons_large[0] = icons_small[0] = IntPtr.Zero;
 				Icons.ExtractIconEx(textBox1.Text, decimal.ToInt32(this.numericUpDown1.Value), icons_large, icons_small, 1);
 
                 try
@@ -75,6 +77,8 @@ namespace SysIconApp
                     largeIcon.Image = null;
                     smallIcon.Image = null;
                 }
+                Icons.DestroyIcon(icons_large[0]);
+                Icons.DestroyIcon(icons_small[0]);
 
 			}
 			else

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace SysIconApp
 {
 	/// <summary>
-	/// Declarations for the shell32 icon extraction functions.
+	/// Declarations for the shell32 icon extraction functions, and user32's to destroy the icons.
 	/// </summary>
 	class Icons
 	{
@@ -29,5 +29,11 @@ namespace SysIconApp
 		/// <returns>If there are executable files specified and no errors occur, the return value is the number of icons extracted. If there are no executable files specified in the return value, the return value is <see cref="uint.MaxValue"/>. If no icons are found in the file, the return value is 0.</returns>
 		[DllImport("shell32.dll", EntryPoint = "ExtractIconEx", CharSet = CharSet.Auto)]
 		public static extern int ExtractIconEx(string lpszFile, int nIconIndex, [Out] IntPtr[] phiconLarge, [Out] IntPtr[] phiconSmall, uint nIcons);
+
+		/// <summary>
+		/// Destroys an icon handle, such as one that <see cref="ExtractIconEx"/> returned.
+		/// </summary>
+		[DllImport("user32.dll")]
+		public static extern bool DestroyIcon(IntPtr hIcon);
 	}
 }

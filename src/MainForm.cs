@@ -301,6 +301,7 @@ namespace SysIconApp
             {
                 this.smallIconPreviewToolStripStatusLabel1.Image = null;
             }
+            Icons.DestroyIcon(sLargeIconHandles[0]);
         }
 
         private void editSysIconBtn_Click(object sender, EventArgs e)
@@ -339,6 +340,7 @@ namespace SysIconApp
                 IntPtr[] sLargeIconHandles = { IntPtr.Zero };
                 Icons.ExtractIconEx(editedSysIcon.IconFile, editedSysIcon.IconIndex, null, sLargeIconHandles, 1);
                 this.editedSysIconSmallImg.Image = Icon.FromHandle(sLargeIconHandles[0]).ToBitmap();
+                Icons.DestroyIcon(sLargeIconHandles[0]);
             }
             else
             {
@@ -433,7 +435,7 @@ namespace SysIconApp
                     }
                     sysIconToChange = sysIconToChange.SubIcon;
                 }
-                firstNonStandardSysIcon = this.editedSysIcon.TopIcon;
+                firstNonStandardSysIcon = this.GetFirstNonStandardSysIconInRow(this.editedSysIcon) ?? this.editedSysIcon.TopIcon;
             }
             else
             {
@@ -624,6 +626,8 @@ namespace SysIconApp
                 Icons.ExtractIconEx(this.editedNewIconFile, this.editedNewIconIndex, sLargeIconHandles, sSmallIconHandles, 1);
                 this.editedSysIconImg.Image = Icon.FromHandle(sLargeIconHandles[0]).ToBitmap();
                 this.editedSysIconSmallImg.Image = Icon.FromHandle(sSmallIconHandles[0]).ToBitmap();
+                Icons.DestroyIcon(sLargeIconHandles[0]);
+                Icons.DestroyIcon(sSmallIconHandles[0]);
             }
             else
             {

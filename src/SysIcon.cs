@@ -157,9 +157,12 @@ namespace SysIconApp
                 IntPtr icon = ptr1[0];
                 try
                 {
-                    Icon = Icon.FromHandle(icon);
+                    // A copy that owns its own handle, so the extracted ones can be destroyed.
+                    Icon = (Icon)Icon.FromHandle(icon).Clone();
                 }
                 catch { }
+                Icons.DestroyIcon(ptr1[0]);
+                Icons.DestroyIcon(ptr2[0]);
 
             }
             else
@@ -338,14 +341,14 @@ namespace SysIconApp
 		public bool Editable
 		{
 			// The principal policy only takes effect if it is set before the thread's principal is
-			// first read; it is set again on every call. Power Users may edit everything. Other
-			// users may edit only per-user settings outside Shell Icons, since Shell Icons is
-			// always written under HKEY_LOCAL_MACHINE.
+			// first read; it is set again on every call. Power Users and elevated administrators may
+			// edit everything. Other users may edit only per-user settings outside Shell Icons, since
+			// Shell Icons is always written under HKEY_LOCAL_MACHINE.
 			get
 			{
 				AppDomain.CurrentDomain.SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
 				WindowsPrincipal principal = Thread.CurrentPrincipal as WindowsPrincipal;
-				if (principal.IsInRole(WindowsBuiltInRole.PowerUser))
+				if (principal.IsInRole(WindowsBuiltInRole.PowerUser) || principal.IsInRole(WindowsBuiltInRole.Administrator))
 				{
 					return true;
 				}
@@ -625,6 +628,8 @@ namespace SysIconApp
                      throw new NotImplementedException("Loading from Desktop.ini files is not yet implemented!");
 
              }
+             if (rk != null)
+                 rk.Close();
             
 
 
@@ -670,6 +675,7 @@ namespace SysIconApp
 				if (rkx !=null)
 				{
 					originalIconFile = rkx.GetValue("") as String;
+					rkx.Close();
 				}
                 else if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\" + reEx))
                 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Principal;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SysIconApp;
@@ -15,7 +16,8 @@ namespace SysIconApp.Tests
 {
 	/// <summary>
 	/// Starts the program's main window as Program.Main does and works it through its menus and
-	/// controls. Every test starts from an empty registry hive and the default options.
+	/// controls. Every test starts from an empty registry hive and the default options, run by a
+	/// plain user.
 	/// </summary>
 	public sealed class MainFormDriver : IDisposable
 	{
@@ -37,6 +39,7 @@ namespace SysIconApp.Tests
 		{
 			// A new process reads the saved options anew; this one reads them again.
 			Properties.Settings.Default.Reload();
+			RunAsPlainUser();
 			Form = new MainForm();
 			Form.Show();
 			Pump(300);
@@ -46,6 +49,15 @@ namespace SysIconApp.Tests
 			// Lets the status bar's delayed resets after these changes (2 s at most) pass, so they
 			// don't clear a test's own status messages.
 			Pump(2100);
+		}
+
+		/// <summary>
+		/// Makes this thread's user one who is neither a Power User nor an administrator, even when
+		/// the tests run as root.
+		/// </summary>
+		public static void RunAsPlainUser()
+		{
+			System.Threading.Thread.CurrentPrincipal = new WindowsPrincipal(new WindowsIdentity("nobody"));
 		}
 
 		public T Get<T>(string field)

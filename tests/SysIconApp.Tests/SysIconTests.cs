@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Principal;
+using System.Threading;
 using Microsoft.Win32;
 using Xunit;
 using static SysIconApp.Tests.MainFormDriver;
@@ -50,8 +52,12 @@ namespace SysIconApp.Tests
 				@"HKEY_LOCAL_MACHINE\Software\Classes\CLSID\{" + MyComputer + @"}\DefaultIcon\",
 				@"HKEY_LOCAL_MACHINE\Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Icons\15",
 			}, myComputer.Select(icon => icon.SettingLocation.ToString()));
-			// Only per-user places outside Shell Icons can be changed by a user who is no Power User.
+			// Only per-user places outside Shell Icons can be changed by a user who is no Power User
+			// and no administrator; an administrator (root, to Mono) can change every place.
+			RunAsPlainUser();
 			Assert.Equal(new[] { true, true, false, false }, myComputer.Select(icon => icon.Editable));
+			Thread.CurrentPrincipal = new WindowsPrincipal(new WindowsIdentity("root"));
+			Assert.All(myComputer, icon => Assert.True(icon.Editable));
 			Assert.All(myComputer, icon => Assert.True(icon.UseDefault));
 			Assert.EndsWith(@"Windows\explorer.exe", myComputer[0].IconFile);
 		}
