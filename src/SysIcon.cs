@@ -151,18 +151,17 @@ namespace SysIconApp
 
             else if (Icons.ExtractIconEx(iconFile, -1, null, null, 0) > IconIndex)
             {
-                System.IntPtr[] ptr1 = new IntPtr[1];
-                System.IntPtr[] ptr2 = new IntPtr[1];
-                Icons.ExtractIconEx(iconFile, IconIndex, ptr1, ptr2, 1);
-                IntPtr icon = ptr1[0];
+                IntPtr[] largeIconHandles = new IntPtr[1];
+                IntPtr[] smallIconHandles = new IntPtr[1];
+                Icons.ExtractIconEx(iconFile, IconIndex, largeIconHandles, smallIconHandles, 1);
                 try
                 {
                     // A copy that owns its own handle, so the extracted ones can be destroyed.
-                    Icon = (Icon)Icon.FromHandle(icon).Clone();
+                    Icon = (Icon)Icon.FromHandle(largeIconHandles[0]).Clone();
                 }
                 catch { }
-                Icons.DestroyIcon(ptr1[0]);
-                Icons.DestroyIcon(ptr2[0]);
+                Icons.DestroyIcon(largeIconHandles[0]);
+                Icons.DestroyIcon(smallIconHandles[0]);
 
             }
             else
@@ -651,7 +650,7 @@ namespace SysIconApp
 
             if (str.LastIndexOf(',') > 0)
             {
-                originalIconIndex = originalIconIndex = int.Parse(str.Substring(str.LastIndexOf(',') + 1));
+                originalIconIndex = int.Parse(str.Substring(str.LastIndexOf(',') + 1));
                 originalIconFile = Environment.ExpandEnvironmentVariables(str.Substring(0, str.LastIndexOf(',')));
 
             }
@@ -668,25 +667,24 @@ namespace SysIconApp
 				// The lookup order is the App Paths key under HKEY_LOCAL_MACHINE (its default
 				// value), then the System folder, then its parent. The first two replace only the
 				// file and keep the parsed index.
-				string reEx = originalIconFile;
-				string rege = @"Software\Microsoft\Windows\CurrentVersion\App Paths\" + reEx.Trim();
+				string fileName = originalIconFile;
 
-				RegistryKey rkx = Registry.LocalMachine.OpenSubKey(rege);
-				if (rkx !=null)
+				RegistryKey appPathKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\" + fileName.Trim());
+				if (appPathKey !=null)
 				{
-					originalIconFile = rkx.GetValue("") as String;
-					rkx.Close();
+					originalIconFile = appPathKey.GetValue("") as String;
+					appPathKey.Close();
 				}
-                else if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\" + reEx))
+                else if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\" + fileName))
                 {
-                    originalIconFile = Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\" + reEx;
+                    originalIconFile = Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\" + fileName;
                 }
                 // Mono has no System folder and gives "" for it, whose parent can't be asked for;
                 // there the lookup goes on to the fallback below.
                 else if (Environment.GetFolderPath(Environment.SpecialFolder.System) != ""
-                         && File.Exists(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + reEx))
+                         && File.Exists(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + fileName))
                 {
-                    originalIconFile = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + reEx;
+                    originalIconFile = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + @"\" + fileName;
                 }
 				else
 				{
