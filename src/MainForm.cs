@@ -81,8 +81,7 @@ namespace SysIconApp
                     }
                     // When every member of the row uses the default, the row's own entry is
                     // displayed instead.
-                    bool useWDefaultForDisplay = displaySysIcon == null;
-                    if (useWDefaultForDisplay)
+                    if (displaySysIcon == null)
                         displaySysIcon = sysIcon;
 
                     if (!editable && this.AppSettings.HideUnchangableIcons)
@@ -291,17 +290,17 @@ namespace SysIconApp
         /// </summary>
         private void UpdateSmallIconPreview()
         {
-            IntPtr[] sLargeIconHandles = { IntPtr.Zero };
-            Icons.ExtractIconEx(SelectedSysIcon.IconFile, SelectedSysIcon.IconIndex, null, sLargeIconHandles, 1);
+            IntPtr[] smallIconHandles = { IntPtr.Zero };
+            Icons.ExtractIconEx(SelectedSysIcon.IconFile, SelectedSysIcon.IconIndex, null, smallIconHandles, 1);
             try
             {
-                this.smallIconPreviewToolStripStatusLabel1.Image = Icon.FromHandle(sLargeIconHandles[0]).ToBitmap();
+                this.smallIconPreviewToolStripStatusLabel1.Image = Icon.FromHandle(smallIconHandles[0]).ToBitmap();
             }
             catch (ArgumentException)
             {
                 this.smallIconPreviewToolStripStatusLabel1.Image = null;
             }
-            Icons.DestroyIcon(sLargeIconHandles[0]);
+            Icons.DestroyIcon(smallIconHandles[0]);
         }
 
         private void editSysIconBtn_Click(object sender, EventArgs e)
@@ -337,10 +336,10 @@ namespace SysIconApp
                 if (this.editedSysIcon == null)
                     this.editedSysIcon = this.SelectedSysIcon.TopIcon;
 
-                IntPtr[] sLargeIconHandles = { IntPtr.Zero };
-                Icons.ExtractIconEx(editedSysIcon.IconFile, editedSysIcon.IconIndex, null, sLargeIconHandles, 1);
-                this.editedSysIconSmallImg.Image = Icon.FromHandle(sLargeIconHandles[0]).ToBitmap();
-                Icons.DestroyIcon(sLargeIconHandles[0]);
+                IntPtr[] smallIconHandles = { IntPtr.Zero };
+                Icons.ExtractIconEx(editedSysIcon.IconFile, editedSysIcon.IconIndex, null, smallIconHandles, 1);
+                this.editedSysIconSmallImg.Image = Icon.FromHandle(smallIconHandles[0]).ToBitmap();
+                Icons.DestroyIcon(smallIconHandles[0]);
             }
             else
             {
@@ -621,13 +620,13 @@ namespace SysIconApp
             // clear the preview.
             if (this.editedNewIconIndex < Icons.ExtractIconEx(this.editedNewIconFile, int.MaxValue, null, null, 0))
             {
-                IntPtr[] sLargeIconHandles = { IntPtr.Zero };
-                IntPtr[] sSmallIconHandles = { IntPtr.Zero };
-                Icons.ExtractIconEx(this.editedNewIconFile, this.editedNewIconIndex, sLargeIconHandles, sSmallIconHandles, 1);
-                this.editedSysIconImg.Image = Icon.FromHandle(sLargeIconHandles[0]).ToBitmap();
-                this.editedSysIconSmallImg.Image = Icon.FromHandle(sSmallIconHandles[0]).ToBitmap();
-                Icons.DestroyIcon(sLargeIconHandles[0]);
-                Icons.DestroyIcon(sSmallIconHandles[0]);
+                IntPtr[] largeIconHandles = { IntPtr.Zero };
+                IntPtr[] smallIconHandles = { IntPtr.Zero };
+                Icons.ExtractIconEx(this.editedNewIconFile, this.editedNewIconIndex, largeIconHandles, smallIconHandles, 1);
+                this.editedSysIconImg.Image = Icon.FromHandle(largeIconHandles[0]).ToBitmap();
+                this.editedSysIconSmallImg.Image = Icon.FromHandle(smallIconHandles[0]).ToBitmap();
+                Icons.DestroyIcon(largeIconHandles[0]);
+                Icons.DestroyIcon(smallIconHandles[0]);
             }
             else
             {
