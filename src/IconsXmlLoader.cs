@@ -41,20 +41,20 @@ namespace SysIconApp
 
 				XPathNavigator IconLocations = docIconLocations.CreateNavigator();
 
-				XPathNodeIterator Icons = IconLocations.Select("/IconLocations/icon");
+				XPathNodeIterator IconNodes = IconLocations.Select("/IconLocations/icon");
 
-				// Icons.Count is read before iterating, so the handler can size its progress for
+				// IconNodes.Count is read before iterating, so the handler can size its progress for
 				// the same number of OnFinishedOneIcon calls.
 				if (OnRetrievedIconsCount != null)
-					OnRetrievedIconsCount(Icons.Count);
+					OnRetrievedIconsCount(IconNodes.Count);
 
 				XPathNavigator DefaultLocation;
-				XPathNodeIterator SysIcons;
+				XPathNodeIterator SysIconNodes;
 
 				SysIcon curIcon;
 				SysIcon containerIcon;
 
-				while (Icons.MoveNext())
+				while (IconNodes.MoveNext())
 				{
 					curIcon = new SysIcon();
 					// Only the head of each chain goes into the list, so the list holds one entry
@@ -69,23 +69,23 @@ namespace SysIconApp
 					// SelectSingleNode returns null when the attribute or element is absent, so a
 					// node missing caption, default/file, default/index or sysicons makes this
 					// method fail with a null reference.
-					curIcon.Caption = Icons.Current.SelectSingleNode("@caption").Value;
+					curIcon.Caption = IconNodes.Current.SelectSingleNode("@caption").Value;
 
-					DefaultLocation = Icons.Current.SelectSingleNode("default");
+					DefaultLocation = IconNodes.Current.SelectSingleNode("default");
 					curIcon.WindowsDefault.IconFile = DefaultLocation.SelectSingleNode("file").Value;
 					curIcon.WindowsDefault.IconIndex = DefaultLocation.SelectSingleNode("index").ValueAsInt;
 
-					SysIcons = Icons.Current.SelectSingleNode("sysicons").Select("sysicon");
+					SysIconNodes = IconNodes.Current.SelectSingleNode("sysicons").Select("sysicon");
 
-					if (SysIcons.MoveNext())
+					if (SysIconNodes.MoveNext())
 					{
 						// The first sysicon fills the top node; each further sysicon becomes a new
 						// SubIcon below the previous one. Three sysicon nodes give a chain of
 						// three linked SysIcons.
-						GetSysIconSettingsLocationInfo(Icons, SysIcons, curIcon);
+						GetSysIconSettingsLocationInfo(IconNodes, SysIconNodes, curIcon);
 						curIcon.LoadFromLocation();
 
-						while (SysIcons.MoveNext())
+						while (SysIconNodes.MoveNext())
 						{
 							// curIcon moves down with each step, so every new node is attached to
 							// the last one made, never to the top.
@@ -93,7 +93,7 @@ namespace SysIconApp
 							containerIcon.ParentIcon = curIcon;
 							containerIcon.TopIcon = curIcon.TopIcon;
 
-							GetSysIconSettingsLocationInfo(Icons, SysIcons, containerIcon);
+							GetSysIconSettingsLocationInfo(IconNodes, SysIconNodes, containerIcon);
 
 							curIcon = containerIcon;
 							curIcon.LoadFromLocation();
